@@ -171,7 +171,7 @@ public class Manager : MonoBehaviour {
             ScoreHandler.Instance.score.gameObject.SetActive(false);
             title.SetActive(false);
         } else {
-            currCharacter = PlayerPrefs.GetInt("CURRENT_CHARACTER");
+            currCharacter = PlayerPrefs.GetInt("CURRENT_CHAR");
             LeanTween.moveLocalY(characterPanel, -750f, 0.5f);
             LeanTween.moveLocalX(character, -700f, 0.3f);
             LeanTween.moveLocalX(incentive, 700f, 0.3f);

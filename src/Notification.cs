@@ -123,9 +123,9 @@ public class Notification : MonoBehaviour
     #region Pop-up
 
     /// <summary>
-    /// Each case turns every icon on or off explicitly, so no icon from the previous pop-up stays
-    /// visible. An enum value without a case still shows the canvas with old buttons and does not
-    /// set CURRENT_ACTION.
+    /// The quest and time-up icons are turned off first and each case turns every other icon on or
+    /// off explicitly, so no icon from the previous pop-up stays visible. An enum value without a
+    /// case still shows the canvas with old buttons and does not set CURRENT_ACTION.
     /// </summary>
     public void OpenPopUp(string title, string description, TYPE T)
     {
@@ -138,6 +138,8 @@ public class Notification : MonoBehaviour
         // pop-ups takes effect.
         bg.color = StoreSprites.Instance.GetBGColor();
         NotificationPanel.sprite = StoreSprites.Instance.bgSprites[StoreSprites.bgIndex];
+        UIQuestImage.SetActive(false);
+        UITimeUp.SetActive(false);
         switch (T)
         {
             case TYPE.SUCCESS:

@@ -146,12 +146,11 @@ public void ScoreIncreased()
 
 	public void SetHighScore()
 	{
-		// Uses the "HighScore" key, which is a separate key from the "key_hs" that SaveHighScore
-		// and SyncScoreWithCloud use.
-		int highScore = PlayerPrefs.GetInt("HighScore");
+		// Uses "key_hs", the same best-score key as SaveHighScore.
+		int highScore = PlayerPrefs.GetInt("key_hs");
 		if (highScore < score)
 		{
-			PlayerPrefs.SetInt("HighScore", score);
+			PlayerPrefs.SetInt("key_hs", score);
 		}
 	}
 

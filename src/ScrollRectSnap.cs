@@ -70,6 +70,8 @@ public class ScrollRectSnap : MonoBehaviour {
 		// Snap step in whole units; with cells at x 0 and 300 this is 300, so item 2 rests at
 		// panel x -600.
 		itemDistance = (int)Mathf.Abs(items[1].GetComponent<RectTransform>().anchoredPosition.x - items[0].GetComponent<RectTransform>().anchoredPosition.x);
+
+		CreatePagination ();
 	}
 
 	void GetAllItems()

@@ -148,12 +148,11 @@ public class Stat : MonoBehaviour
     }
     public static string GetTimeSpent()
     {
-        // 3725 s shows "1h 2m 5s"; exactly 3605 s has zero minutes and falls through to "5s", and
-        // past 24 h the days are not shown.
-        if (GetTotalTime().Hours >= 1)
+        // 3725 s shows "1h 2m 5s" and 3605 s "1h 0m 5s"; past 24 h the hours go on counting, so
+        // 90000 s shows "25h 0m 0s".
+        if (GetTotalTime().TotalHours >= 1)
         {
-            if (GetTotalTime().Minutes >= 1)
-                return GetTotalTime().Hours + "h " + GetTotalTime().Minutes + "m " + GetTotalTime().Seconds + "s";
+            return (int)GetTotalTime().TotalHours + "h " + GetTotalTime().Minutes + "m " + GetTotalTime().Seconds + "s";
         }
         if (GetTotalTime().Minutes >= 1)
         {

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A character's background colour set.
+/// </summary>
+public class BGColorInfo : MonoBehaviour {
+	public Color[] colors;
+}

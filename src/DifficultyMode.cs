@@ -1,0 +1,5 @@
+public enum DifficultyMode {
+	NORMAL,
+	HORIZONTAL,
+	BULLET
+}
