@@ -74,9 +74,6 @@ public class BonusCurrency : MonoBehaviour {
 
 	static bool HasDayPassed(string key) {
 		long ticks;
-		if (!long.TryParse(PlayerPrefs.GetString(key), out ticks) || ticks < 0 || ticks > System.DateTime.MaxValue.Ticks) {
-			return true;
-		}
-		return (System.DateTime.Now - new System.DateTime(ticks)).TotalDays >= 1;
+		return !long.TryParse(PlayerPrefs.GetString(key), out ticks) || System.DateTime.Now.Ticks - ticks >= System.TimeSpan.TicksPerDay;
 	}
 }

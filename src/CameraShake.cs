@@ -5,44 +5,22 @@ using System.Collections;
 /// On the main camera: shakes it for a moment, then puts it back exactly.
 /// </summary>
 public class CameraShake : MonoBehaviour {
-	Vector3 originalPos;
-	bool shaking;
-	int shakeId;
 
 	/// <summary>
 	/// For time seconds the camera sits at a random offset of up to amount (shrinking by decrease
-	/// each frame) from where it was. A new shake replaces a running one.
+	/// each frame) from where it was.
 	/// </summary>
 	public void ShakeCamera(float time, float amount, float decrease) {
-		if (!shaking) {
-			originalPos = transform.localPosition;
-			shaking = true;
-		}
-		shakeId++;
-		StartCoroutine(Shaking(shakeId, time, amount, decrease));
+		StartCoroutine(Shaking(time, amount, decrease));
 	}
 
-	IEnumerator Shaking(int id, float time, float amount, float decrease) {
-		float left = time;
-		while (left > 0f && id == shakeId) {
+	IEnumerator Shaking(float time, float amount, float decrease) {
+		Vector3 originalPos = transform.localPosition;
+		for (float elapsed = 0f; elapsed < time; elapsed += Time.deltaTime) {
 			transform.localPosition = originalPos + new Vector3(Random.Range(-amount, amount), Random.Range(-amount, amount), 0f);
 			amount = Mathf.Max(0f, amount - decrease);
 			yield return null;
-			left -= Time.deltaTime;
 		}
-		if (id == shakeId) {
-			Restore();
-		}
-	}
-
-	void OnDisable() {
-		Restore();
-	}
-
-	void Restore() {
-		if (shaking) {
-			transform.localPosition = originalPos;
-			shaking = false;
-		}
+		transform.localPosition = originalPos;
 	}
 }

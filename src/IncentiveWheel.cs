@@ -30,8 +30,6 @@ public class IncentiveWheel : MonoBehaviour {
 	}
 
 	void ShowBalance() {
-		if (UIBalance != null) {
-			UIBalance.text = "" + IStore.GetBalance("vc");
-		}
+		UIBalance.text = "" + IStore.GetBalance("vc");
 	}
 }

@@ -24,7 +24,7 @@ public class ObjectPool {
 	public GameObject Object(GameObject prefab, Transform parent, List<GameObject> list) {
 		for (int i = 0; i < list.Count; i++) {
 			GameObject pooled = list[i];
-			if (pooled != null && !pooled.activeSelf) {
+			if (!pooled.activeSelf) {
 				return pooled;
 			}
 		}

@@ -25,9 +25,6 @@ public class PlayerPurchaseManager : MonoBehaviour {
 		for (int i = 0; i < purchasableItems.Length; i++) {
 			GameObject item = purchasableItems[i];
 			PlayerInfo info = item.GetComponent<PlayerInfo>();
-			if (info == null) {
-				continue;
-			}
 			PurchasePage.SetPlayerStatus(info, IStore.IsPurchased(item.name), info.index == current);
 		}
 	}
@@ -45,7 +42,7 @@ public class PlayerPurchaseManager : MonoBehaviour {
 		List<PlayerInfo> locked = new List<PlayerInfo>();
 		for (int i = 0; i < purchasableItems.Length; i++) {
 			PlayerInfo info = purchasableItems[i].GetComponent<PlayerInfo>();
-			if (info != null && !IStore.IsPurchased(purchasableItems[i].name)) {
+			if (!IStore.IsPurchased(purchasableItems[i].name)) {
 				locked.Add(info);
 			}
 		}

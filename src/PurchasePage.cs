@@ -52,9 +52,7 @@ public class PurchasePage : MonoBehaviour {
 	}
 
 	void ShowBalance() {
-		if (UIStarBalance != null) {
-			UIStarBalance.text = "" + IStore.GetBalance("vc");
-		}
+		UIStarBalance.text = "" + IStore.GetBalance("vc");
 	}
 
 	public void SetSelectedPlayer(PlayerInfo info) {
@@ -62,9 +60,7 @@ public class PurchasePage : MonoBehaviour {
 	}
 
 	public void UnLockThisChar() {
-		if (selectedPlayer != null) {
-			selectedPlayer.Unlock();
-		}
+		selectedPlayer.Unlock();
 	}
 
 	/// <summary>

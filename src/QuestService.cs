@@ -9,7 +9,7 @@ public class QuestService : AQuestService {
 	static int pendingStars;
 
 	void Update() {
-		if (Notification.Notify != null && Notification.Notify.questPending) {
+		if (Notification.Notify.questPending) {
 			Notification.Notify.questPending = false;
 			GiveQuestReward();
 		}
@@ -24,17 +24,10 @@ public class QuestService : AQuestService {
 	}
 
 	public override void ClaimMilestoneCallback(QuestClaimMilestoneStatus status, IQuest quest, IQuestMilestone milestone) {
-		if (status != QuestClaimMilestoneStatus.Success || milestone == null) {
+		if (status != QuestClaimMilestoneStatus.Success) {
 			return;
 		}
-		byte[] data = milestone.CompletionRewardData;
-		if (data == null || data.Length == 0) {
-			return;
-		}
-		StarReward reward = StarReward.CreateFromJSON(System.Text.Encoding.UTF8.GetString(data));
-		if (reward == null || reward.bonusStars <= 0) {
-			return;
-		}
+		StarReward reward = StarReward.CreateFromJSON(System.Text.Encoding.UTF8.GetString(milestone.CompletionRewardData));
 		pendingStars += reward.bonusStars;
 		Notification.Notify.OpenPopUp(
 			Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.congratulation)),

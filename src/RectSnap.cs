@@ -7,19 +7,10 @@ public class RectSnap : MonoBehaviour {
 	public int currentIndex;
 
 	const float SNAP_SPEED = 10f;
-	RectTransform rect;
 
 	void Update() {
-		if (rect == null) {
-			rect = GetComponent<RectTransform>();
-		}
-		if (rect == null || currentIndex < 0 || currentIndex >= transform.childCount) {
-			return;
-		}
+		RectTransform rect = GetComponent<RectTransform>();
 		RectTransform cell = transform.GetChild(currentIndex).GetComponent<RectTransform>();
-		if (cell == null) {
-			return;
-		}
 		Vector2 pos = rect.anchoredPosition;
 		pos.x = Mathf.Lerp(pos.x, -cell.anchoredPosition.x, Time.deltaTime * SNAP_SPEED);
 		rect.anchoredPosition = pos;

@@ -25,7 +25,7 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	public void PlaySound(AudioSource source) {
-		if (source != null && IsOn(SOUND_KEY)) {
+		if (IsOn(SOUND_KEY)) {
 			source.Play();
 		}
 	}
@@ -44,9 +44,7 @@ public class SoundManager : MonoBehaviour {
 
 	public void ToggleSound(Action<bool> done) {
 		bool soundOn = Toggle(SOUND_KEY, false);
-		if (done != null) {
-			done(soundOn);
-		}
+		done(soundOn);
 	}
 
 	/// <summary>
@@ -73,8 +71,6 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	void ApplyMusic(bool musicOn) {
-		if (bgSound1 != null) {
-			bgSound1.mute = !musicOn;
-		}
+		bgSound1.mute = !musicOn;
 	}
 }
