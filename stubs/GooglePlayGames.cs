@@ -19,7 +19,7 @@ namespace GooglePlayGames {
 
         /// <summary>Stand-in only: adds a quest with one milestone on an event.</summary>
         public void AddQuest(string questId, string name, string eventId, ulong target, string rewardJson) {
-            Quests.Add(new Quest(questId, name, new Milestone(questId + ".m", questId, eventId, target,
+            Quests.Add(new Quest(questId, new Milestone(questId, eventId, target,
                 Encoding.UTF8.GetBytes(rewardJson ?? ""), Events)));
         }
     }
@@ -46,32 +46,23 @@ namespace GooglePlayGames.BasicApi.Quests {
 
     public interface IQuest {
         string Id { get; }
-        string Name { get; }
-        IQuestMilestone Milestone { get; }
     }
 
     public interface IQuestMilestone {
-        string Id { get; }
         string QuestId { get; }
-        string EventId { get; }
-        ulong CurrentCount { get; }
-        ulong TargetCount { get; }
         byte[] CompletionRewardData { get; }
     }
 
     class Quest : IQuest {
         public string Id { get; }
-        public string Name { get; }
-        public IQuestMilestone Milestone => milestone;
         internal readonly Milestone milestone;
         internal bool accepted;
-        internal Quest(string id, string name, Milestone m) { Id = id; Name = name; milestone = m; }
+        internal Quest(string id, Milestone m) { Id = id; milestone = m; }
     }
 
     class Milestone : IQuestMilestone {
         readonly EventsClient events;
         readonly ulong start; // the event's count when the quest was added
-        public string Id { get; }
         public string QuestId { get; }
         public string EventId { get; }
         public ulong TargetCount { get; }
@@ -79,8 +70,8 @@ namespace GooglePlayGames.BasicApi.Quests {
         public ulong CurrentCount => Math.Min(events.Count(EventId) - start, TargetCount);
         internal bool claimed;
         internal bool Completed => CurrentCount >= TargetCount;
-        internal Milestone(string id, string questId, string eventId, ulong target, byte[] reward, EventsClient ev) {
-            Id = id; QuestId = questId; EventId = eventId; TargetCount = target; CompletionRewardData = reward; events = ev;
+        internal Milestone(string questId, string eventId, ulong target, byte[] reward, EventsClient ev) {
+            QuestId = questId; EventId = eventId; TargetCount = target; CompletionRewardData = reward; events = ev;
             start = ev.Count(eventId);
         }
     }

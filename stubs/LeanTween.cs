@@ -6,7 +6,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum LeanTweenType { notUsed, linear, easeOutCubic, easeInOutQuad, easeInOutSine, easeInOutBounce }
+public enum LeanTweenType { easeOutCubic, easeInOutQuad, easeInOutBounce }
 
 public class LTDescr {
     internal GameObject go;            // null for a delayed call

@@ -9,9 +9,9 @@ using UnityEngine;
 namespace Soomla.Store {
 
     public class VirtualItem {
-        public string Name, Description, ID;
+        public string ID;
         public VirtualItem(string name, string description, string itemId) {
-            Name = name; Description = description; ID = itemId;
+            ID = itemId;
         }
     }
 
@@ -50,9 +50,7 @@ namespace Soomla.Store {
     public abstract class PurchaseType { }
 
     public class PurchaseWithMarket : PurchaseType {
-        public string ProductId;
-        public double Price;
-        public PurchaseWithMarket(string productId, double price) { ProductId = productId; Price = price; }
+        public PurchaseWithMarket(string productId, double price) { }
     }
 
     public class PurchaseWithVirtualItem : PurchaseType {
@@ -62,11 +60,9 @@ namespace Soomla.Store {
     }
 
     public interface IStoreAssets {
-        int GetVersion();
         VirtualCurrency[] GetCurrencies();
         VirtualGood[] GetGoods();
         VirtualCurrencyPack[] GetCurrencyPacks();
-        VirtualCategory[] GetCategories();
     }
 
     public static class StoreEvents {

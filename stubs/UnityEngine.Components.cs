@@ -47,7 +47,6 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public Color startColor = new Color(1, 1, 1, 1);
-        public bool isPlaying => false;   // nothing is emitted: a play is over at once
         public void Play() { }
     }
 

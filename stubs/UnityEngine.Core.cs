@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine core (objects, components, transforms, life cycle, coroutines,
-// invokes, time, input, camera, application, debug, player prefs). A plain stand-in written from
+// invokes, time, input, camera, application, player prefs). A plain stand-in written from
 // the game's callers: no renderer, no physics solver, no audio output. Frames are run by the host
 // through the stand-in-only class StandIn at the bottom of this file.
 using System;
@@ -53,7 +53,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool kept, self = true;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, typeof(Transform), true) { }
         public GameObject(string name, params Type[] components)
             : this(name, components.FirstOrDefault(t => typeof(Transform).IsAssignableFrom(t)) ?? typeof(Transform), true)
@@ -130,12 +129,9 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public override string name { get => go?.name; set => go.name = value; }
-        public string tag { get => go.tag; set => go.tag = value; }
         public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public void SendMessage(string methodName) => go.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
         internal virtual bool enabledFlag => true;
     }
 
@@ -167,14 +163,13 @@ namespace UnityEngine
             co.Step();
             return co;
         }
-        public void StopAllCoroutines() => Engine.StopCoroutines(this);
         public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, at = Engine.now + time, repeat = -1 });
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, at = Engine.now + time, repeat = repeatRate });
         public void CancelInvoke() => Engine.invokes.RemoveAll(i => ReferenceEquals(i.target, this));
         public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => ReferenceEquals(i.target, this) && i.method == methodName);
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentLink;
         internal readonly List<Transform> children = new List<Transform>();
@@ -198,12 +193,10 @@ namespace UnityEngine
 
         public Transform parent { get => parentLink; set => Link(value, false); }
         public void SetParent(Transform p) => Link(p, true);
-        public void SetParent(Transform p, bool worldPositionStays) => Link(p, worldPositionStays);
         public Transform root { get { Transform t = this; while (!(t.parentLink is null)) t = t.parentLink; return t; } }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         // world = through the parents' position, z-rotation and scale
         public Vector3 TransformPoint(Vector3 v)
@@ -334,8 +327,6 @@ namespace UnityEngine
     {
         static float scale = 1f;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
-        public static float time => (float)Engine.now;
         public static float timeScale { get => scale; set => scale = Math.Max(0f, value); }
     }
 
@@ -369,13 +360,6 @@ namespace UnityEngine
         public static void Quit() => StandIn.QuitRequested = true;
     }
 
-    public static class Debug
-    {
-        public static void Log(object message) => StandIn.Print(message?.ToString() ?? "Null");
-        public static void LogWarning(object message) => StandIn.Print("warning: " + message);
-        public static void LogError(object message) => StandIn.Print("error: " + message);
-    }
-
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> data = new Dictionary<string, object>();
@@ -388,7 +372,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value ?? "");
         public static bool HasKey(string key) => data.ContainsKey(key);
-        public static void DeleteKey(string key) { if (data.Remove(key)) Write(); }
         public static void DeleteAll() { data.Clear(); Write(); }
         public static void Save() => Write();
 
@@ -465,7 +448,6 @@ namespace UnityEngine
         internal static void Frame(float seconds)
         {
             frameCount++;
-            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             now += Time.deltaTime;
             realNow += seconds;
@@ -759,7 +741,7 @@ namespace UnityEngine
             now = realNow = 0;
             frameCount = phase = 0;
             Time.timeScale = 1f;
-            Time.deltaTime = Time.unscaledDeltaTime = 0f;
+            Time.deltaTime = 0f;
             Input.held = Input.down = Input.up = false;
             Input.position = new Vector3(0, 0, 0);
             StandIn.QuitRequested = false;

@@ -13,12 +13,11 @@ namespace UnityEngine
     {
         public Rect rect;
         public Rect textureRect;
-        public Vector2 pivot;
         public Texture2D texture;
 
         /// <summary>A sprite showing <paramref name="rect"/> of <paramref name="texture"/>; name it via <c>name</c>.</summary>
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
-            new Sprite { texture = texture, rect = rect, textureRect = rect, pivot = pivot };
+            new Sprite { texture = texture, rect = rect, textureRect = rect };
     }
 
     /// <summary>Pixels stored row by row from the bottom-left, as Unity; Apply does nothing (no GPU).</summary>
@@ -33,8 +32,6 @@ namespace UnityEngine
             this.height = height;
             pixels = new Color[width * height];
         }
-
-        public Color[] GetPixels() => (Color[])pixels.Clone();
 
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
         {
@@ -100,12 +97,9 @@ namespace UnityEngine
 
     public class HideInInspector : Attribute { }
 
-    public class SerializeField : Attribute { }
-
     public class RangeAttribute : Attribute
     {
-        public readonly float min, max;
-        public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+        public RangeAttribute(float min, float max) { }
     }
 
     /// <summary>The stand-in's local player is signed in.</summary>

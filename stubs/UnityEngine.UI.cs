@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's UI and event-system types (plain stand-in, written from the game's
-// callers): Text, Image, RawImage, Toggle hold the data the game reads and writes; nothing is drawn,
+// callers): Text and Image hold the data the game reads and writes; nothing is drawn,
 // so EventSystem.RaycastAll finds nothing.
 using System.Collections.Generic;
 
@@ -20,15 +20,9 @@ namespace UnityEngine.UI
         public Sprite sprite;
     }
 
-    public class RawImage : Graphic
-    {
-        public Texture2D texture;
-    }
+    public class RawImage : Graphic { }
 
-    public class Toggle : Behaviour
-    {
-        public bool isOn;
-    }
+    public class Toggle : Behaviour { }
 }
 
 namespace UnityEngine.EventSystems
