@@ -81,16 +81,15 @@ public class RuleTests : HostTest
 	[Fact]
 	public void AnimationFramesBounceBetweenTheEnds()
 	{
-		var anim = new MyAnimation { sprites = new Sprite[3] };
+		Sprite[] sprites = Enumerable.Range(0, 3).Select(i => Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero)).ToArray();
+		var anim = new MyAnimation { sprites = sprites };
 		var frames = new int[8];
 		for (int i = 0; i < frames.Length; i++) {
-			frames[i] = System.Array.IndexOf(new[] { 0, 1, 2 }.Select(n => (object)n).ToArray(), Frame(anim));
+			frames[i] = System.Array.IndexOf(sprites, anim.GetCurrentFrame());
 			anim.PlayNextFrame();
 		}
 		Assert.Equal(new[] { 0, 1, 2, 2, 1, 0, 0, 1 }, frames);
 	}
-
-	static int Frame(MyAnimation anim) => (int)typeof(MyAnimation).GetField("currFrame", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(anim);
 
 	[Fact]
 	public void TextureFromSpriteCopiesItsRegion()
