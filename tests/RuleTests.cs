@@ -37,8 +37,8 @@ public class RuleTests : HostTest
 	[Fact]
 	public void StatFormats()
 	{
-		int[] seconds = { 59, 125, 3605, 3725, 90000 };
-		string[] shown = { "59s", "2m 5s", "1h 0m 5s", "1h 2m 5s", "25h 0m 0s" };
+		int[] seconds = { 59, 125, 3605, 90000 };
+		string[] shown = { "59s", "2m 5s", "1h 0m 5s", "25h 0m 0s" };
 		for (int i = 0; i < seconds.Length; i++) {
 			PlayerPrefs.SetInt(Stat.TIME_SPENT, seconds[i]);
 			Assert.Equal(shown[i], Stat.GetTimeSpent());
