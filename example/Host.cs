@@ -156,7 +156,7 @@ public class Host
 			Type on = i == 1 ? type : value?.GetType();
 			if (on == null) return null;
 			const BindingFlags ALL = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance | BindingFlags.FlattenHierarchy;
-			MemberInfo member = on.GetMember(names[i], ALL).FirstOrDefault();
+			MemberInfo member = on.GetMember(names[i], ALL).FirstOrDefault(m => m is FieldInfo || m is PropertyInfo);
 			if (member == null) return "no member " + names[i];
 			bool isStatic = member is FieldInfo f ? f.IsStatic : ((PropertyInfo)member).GetGetMethod(true).IsStatic;
 			object self = i == 1 && !isStatic ? (objectName != null ? Find(type, objectName) : Find(type, null) ?? Find(type, "")) : value;

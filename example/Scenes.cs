@@ -53,7 +53,8 @@ public static class Scenes
 
 		Transform ui = Obj("Canvas").transform;
 		GameObject home = Obj("HomeItems", ui);
-		Fill(home.AddComponent<HomeItems>());
+		HomeItems homeItems = home.AddComponent<HomeItems>();
+		Fill(homeItems);
 		ScoreHandler scores = Obj("ScoreHandler", ui).AddComponent<ScoreHandler>();
 		scores.highScore = Label("HighScore", home.transform);
 		Obj("Crown", scores.highScore.transform);
@@ -87,7 +88,12 @@ public static class Scenes
 		Fill(list);
 		Fill(Obj("ContextMenu", ui).AddComponent<ContextMenu>());
 		Obj("Permission").AddComponent<Permission>();
-		Fill(Obj("BonusCurrency", ui).AddComponent<BonusCurrency>());
+		BonusCurrency bonus = Obj("BonusCurrency", ui).AddComponent<BonusCurrency>();
+		bonus.settingsBar = homeItems.settingsBar;
+		Fill(bonus);
+		bonus.celebration.SetActive(false);
+		bonus.fbOptions.SetActive(false);
+		bonus.settingsBar.SetActive(false);
 		Obj("IncentiveService").AddComponent<IncentiveService>();
 		Obj("QuestService").AddComponent<QuestService>();
 		GameObject watchAd = Obj("WatchAd", ui);
