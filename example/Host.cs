@@ -215,11 +215,19 @@ public class Host
 			if (!which(t) || t.ContainsGenericParameters || t.IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute))) continue;
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 				if (f.IsLiteral || f.IsInitOnly) continue;
-				if (!initial.ContainsKey(f)) initial[f] = f.GetValue(null);
-				object value = initial[f];
-				f.SetValue(null, value is Array array ? array.Clone() : value);
+				if (!initial.ContainsKey(f)) initial[f] = Copy(f.GetValue(null));
+				f.SetValue(null, Copy(initial[f]));
 			}
 		}
+	}
+
+	/// <summary>
+	/// Arrays and collections are copied, so that what a run adds to them is not kept.
+	/// </summary>
+	static object Copy(object value)
+	{
+		if (value is Array array) return array.Clone();
+		return value?.GetType().Namespace == "System.Collections.Generic" ? Activator.CreateInstance(value.GetType(), value) : value;
 	}
 
 	static readonly Dictionary<FieldInfo, object> initial = new Dictionary<FieldInfo, object>();

@@ -50,7 +50,6 @@ public class BonusCurrency : MonoBehaviour {
 		if (panel.activeSelf) {
 			yield return Action2.ZoomTo(panel, PV.VECTOR_0, TOGGLE_TIME);
 			panel.SetActive(false);
-			panel.transform.localScale = PV.VECTOR_1;
 		} else {
 			panel.transform.localScale = PV.VECTOR_0;
 			panel.SetActive(true);

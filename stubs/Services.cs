@@ -60,7 +60,7 @@ public static class AndroidPermission {
 }
 
 public static class AndroidNativeActivity {
-    static readonly HashSet<string> granted = new HashSet<string>();
+    static HashSet<string> granted = new HashSet<string>();
 
     public static event Action<string> OnPermissionGranted;
 #pragma warning disable CS0067 // the stand-in user never denies
