@@ -229,6 +229,7 @@ public class Buttons : MonoBehaviour {
 
 	public void okay(){
 		GlobalData.isInTutorial = false;
+		GlobalData.isInGamePlay = false;
 		GlobalData.tutoButtonPressed = false;
 		if (PlayerPrefs.GetInt ("FirstTimeTutorial") == 0) {
 			PlayerPrefs.SetInt ("FirstTimeTutorial", 1);

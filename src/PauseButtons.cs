@@ -25,6 +25,8 @@ public class PauseButtons : MonoBehaviour {
 
         soundOnButton.gameObject.SetActive(soundOn);
         soundOffButton.gameObject.SetActive(!soundOn);
+        musicOnButton.gameObject.SetActive(musicOn);
+        musicOffButton.gameObject.SetActive(!musicOn);
     }
 
     /// <summary>
@@ -32,8 +34,11 @@ public class PauseButtons : MonoBehaviour {
     /// </summary>
     public void ExitPressed() {
         Time.timeScale = 1f;
+        Notification.Notify.ClosePopUp();
+        Stat.Instance.StopCountingSeconds();
         Manager.IS_IN_REVIVAL = false;
         GlobalData.isInTutorial = false;
+        GlobalData.isInGamePlay = false;
         GlobalData.isInPause = false;
         Manager.gameStarted = false;
         // Lowers the background volume 25 times by 0.02, a total drop of 0.5, while the menu

@@ -38,6 +38,10 @@ public class MenuTests : HostTest
 		Run("click PauseButtons.ToggleMusic");
 		Assert.Equal(0, PlayerPrefs.GetInt("isMusic"));
 		Assert.True(SoundManager.Instance.bgSound1.mute);
+		StartWith("isMusic=0");
+		PauseButtons buttons = Active<PauseButtons>();
+		Assert.False(buttons.musicOnButton.activeSelf);
+		Assert.True(buttons.musicOffButton.activeSelf);
 	}
 
 	[Fact]

@@ -127,10 +127,14 @@ public class PlayTests : HostTest
 		Run("click Notification.Submit", "frames 30");
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(row.angle > angle);
-		Run("click Buttons.PauseGame", "click PauseButtons.ExitPressed", "frames 2");
+		Run("click Buttons.PauseGame", "click PauseButtons.ExitPressed", "frames 30");
 		Assert.Equal(1, Time.timeScale);
-		Assert.False(Manager.gameStarted);
+		Assert.False(Manager.gameStarted || GlobalData.isInGamePlay || Notification.Notify.isOpened);
 		Assert.True(Manager.Instance.homeItems.activeSelf);
+		int spent = PlayerPrefs.GetInt(Stat.TIME_SPENT);
+		Run("frames 120");
+		Assert.Null(Active<Obstacle>());
+		Assert.Equal(spent, PlayerPrefs.GetInt(Stat.TIME_SPENT));
 	}
 
 	[Fact]
@@ -144,7 +148,7 @@ public class PlayTests : HostTest
 		Assert.Equal(0, PlayerPrefs.GetInt("key_hs"));
 		Assert.False(GlobalData.isInTutorial);
 		Run("click Buttons.Tutorial", "click Buttons.okay", "frames 2");
-		Assert.False(GlobalData.isInTutorial);
+		Assert.False(GlobalData.isInTutorial || GlobalData.isInGamePlay);
 		Run("click Buttons.Tutorial", "click Buttons.ExitTutorial", "frames 2");
 		Assert.False(GlobalData.isInTutorial || GlobalData.isInGamePlay);
 	}
