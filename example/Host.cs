@@ -65,9 +65,9 @@ public class Host
 				case "pref": StandIn.Print(words[1] + " = " + Pref(words[1])); return;
 				case "frames": for (int i = 0; i < int.Parse(words[1]); i++) StandIn.Frame(FRAME); break;
 				case "click": Click(words); break;
-				case "down": StandIn.MouseDown(new Vector3(Number(words[1]), 0, 0)); break;
-				case "move": StandIn.MouseMove(new Vector3(Number(words[1]), 0, 0)); break;
-				case "up": StandIn.MouseUp(); break;
+				case "down": Scroll(words[0], 0); StandIn.MouseDown(new Vector3(Number(words[1]), 0, 0)); break;
+				case "move": Scroll(words[0], Number(words[1])); StandIn.MouseMove(new Vector3(Number(words[1]), 0, 0)); break;
+				case "up": Scroll(words[0], 0); StandIn.MouseUp(); break;
 				case "enter": Touch(words[1], "OnTriggerEnter2D"); break;
 				case "exit": Touch(words[1], "OnTriggerExit2D"); break;
 				default: StandIn.Print("unknown command: " + words[0]); return;
@@ -130,6 +130,22 @@ public class Host
 			values[i] = p.IsEnum ? Enum.Parse(p, args[i]) : Convert.ChangeType(args[i], p, CultureInfo.InvariantCulture);
 		}
 		method.Invoke(self, values);
+	}
+
+	/// <summary>
+	/// The engine's scroll view in the Level scene: its event triggers start and end the carousel's
+	/// drag, and while the finger is down the panel follows it at 100 panel units a world unit.
+	/// </summary>
+	static void Scroll(string command, float x)
+	{
+		ScrollRectSnap snap = ScrollRectSnap.instance;
+		if (!snap) return;
+		RectTransform panel = snap.itemView.GetComponent<RectTransform>();
+		if (command == "down") snap.StartDragging();
+		if (command == "move" && Input.GetMouseButton(0)) {
+			panel.anchoredPosition = new Vector2(panel.anchoredPosition.x + (x - Input.mousePosition.x) * 100, panel.anchoredPosition.y);
+		}
+		if (command == "up") snap.EndDragging();
 	}
 
 	/// <summary>

@@ -18,6 +18,7 @@ public static class Scenes
 			case "Stat": StatScene(); break;
 			case "IncentiveWheel": Wheel(); break;
 			case "Level": Level(); break;
+			case "Language": Fill(Obj("Buttons", Obj("Canvas").transform).AddComponent<Buttons>()); break;
 		}
 	}
 
@@ -233,9 +234,9 @@ public static class Scenes
 			cell.GetComponent<RectTransform>().anchoredPosition = new Vector2(i * 300, 0);
 		}
 		snap.center = Obj("Center", snap.transform, null, true).GetComponent<RectTransform>();
+		snap.xPadding = 300;
 		snap.dot = Obj("Dot", snap.transform);
 		Obj("Image", snap.dot.transform).AddComponent<Image>();
-		snap.dot.SetActive(false);
 		Fill(snap);
 		Fill(Obj("Buttons", ui).AddComponent<Buttons>());
 	}

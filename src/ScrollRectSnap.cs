@@ -19,7 +19,7 @@ public class ScrollRectSnap : MonoBehaviour {
 	public int selectedIndex;
 	public RawImage iView;
 
-	private float xPadding;
+	public float xPadding;
 	private RectTransform panel; //To store the panel (to which the cells are attached in the scene)
 	private float[] distance; //We need this array to store the distance of each cell from the center
 	private int count; //Count of cells

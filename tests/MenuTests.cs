@@ -103,6 +103,8 @@ public class MenuTests : HostTest
 		Assert.True(GlobalData.isInGamePlay);
 		Run("click Buttons.Language", "frames 1");
 		Assert.Equal("Language", Scene);
+		Run("click Buttons.Back", "frames 1");
+		Assert.Equal("Menu", Scene);
 		new GameObject("Switch").AddComponent<SwitchScene>();
 		Run("frames 2");
 		Assert.Equal("Gameplay", Scene);

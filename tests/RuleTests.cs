@@ -115,13 +115,20 @@ public class RuleTests : HostTest
 	}
 
 	[Fact]
-	public void CarouselMakesOneDotPerCell()
+	public void CarouselMakesOneDotPerCellAndSnapsAfterADrag()
 	{
 		string output = Run("click Buttons.Level", "frames 5");
 		Assert.DoesNotContain("error", output);
-		Transform dots = Active<ScrollRectSnap>().pagination.transform;
+		ScrollRectSnap snap = Active<ScrollRectSnap>();
+		Transform dots = snap.pagination.transform;
 		Assert.Equal(3, dots.childCount);
-		Assert.Equal(Colors.RGB(26, 188, 156), dots.GetChild(2).Find("Image").GetComponent<UnityEngine.UI.Image>().color);
+		Assert.True(Enumerable.Range(0, 3).All(i => dots.GetChild(i).gameObject.activeSelf));
+		int[] Selected() => Enumerable.Range(0, 3)
+			.Where(i => dots.GetChild(i).Find("Image").GetComponent<UnityEngine.UI.Image>().color.Equals(Colors.RGB(26, 188, 156))).ToArray();
+		Assert.Equal(new[] { 0 }, Selected());
+		Run("down 2", "move 1", "move 0", "move -1", "move -2", "up", "frames 90");
+		Assert.Equal(-300, snap.itemView.GetComponent<RectTransform>().anchoredPosition.x, 1);
+		Assert.Equal(new[] { 1 }, Selected());
 	}
 
 	[Fact]
