@@ -204,7 +204,7 @@ public class Manager : MonoBehaviour {
     }
 
     public static Vector3 GetRotatedPos(GameObject origin, float pos, float angle) {
-        return RotateWithAngle(origin.transform.localPosition, new Vector3(pos, origin.transform.localPosition.y, origin.transform.localPosition.z), -0.33161256f);
+        return RotateWithAngle(origin.transform.localPosition, new Vector3(pos, origin.transform.localPosition.y, origin.transform.localPosition.z), angle);
     }
 
     public static Vector3 RotateWithAngle(Vector3 o, Vector3 p, float angle) {

@@ -47,7 +47,7 @@ public class Obstacle : MonoBehaviour {
 			int dir = Random.Range(0,30);
 			offsetDir = dir < 15 ? 1 : -1;
 		}else if(mode==DifficultyMode.BULLET) {
-            
+			offsetX=1;
         }else {
 			offsetX=1;
 		}

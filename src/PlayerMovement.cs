@@ -140,8 +140,8 @@ public class PlayerMovement : MonoBehaviour
         if (veryFirstTouch == 1)
         {
             veryFirstTouch = 2;
-            // Pausing the running tween stops the raise and lower moves from fighting each other.
-            LeanTween.pause(this.gameObject);
+            // Cancelling the running tween stops the raise and lower moves from fighting each other.
+            LeanTween.cancel(this.gameObject);
             LeanTween.moveLocalY(this.gameObject, initPosY + 0.6f, 0.3f);
         }
 
@@ -158,7 +158,7 @@ public class PlayerMovement : MonoBehaviour
         if (Input.GetMouseButtonUp(0))
         {
             veryFirstTouch = 0;
-            LeanTween.pause(this.gameObject);
+            LeanTween.cancel(this.gameObject);
             LeanTween.moveLocalY(this.gameObject, initPosY, 0.3f);
         }
 
@@ -358,7 +358,7 @@ public class PlayerMovement : MonoBehaviour
                 else if (col.gameObject.name == "2")
                     col.transform.parent.GetChild(4).gameObject.SetActive(false);
                 shield.SetActive(false);
-                LeanTween.pause(shield.transform.GetChild(0).gameObject);
+                LeanTween.cancel(shield.transform.GetChild(0).gameObject);
                 gotShield = false;
 
                 brokenParticle.gameObject.SetActive(false);
@@ -416,7 +416,7 @@ public class PlayerMovement : MonoBehaviour
             col.gameObject.SetActive(false);
             shield.SetActive(true);
             SoundManager.Instance.PlaySound(SoundManager.Instance.shield);
-            // Looping grow-and-fade pulse, paused when the shield breaks.
+            // Looping grow-and-fade pulse, cancelled when the shield breaks.
             LeanTween.scale(shield.transform.GetChild(0).gameObject, new Vector3(1.6f, 1.6f, 1), 0.5f).setLoopClamp();
             LeanTween.alpha(shield.transform.GetChild(0).gameObject, 0f, 0.5f).setLoopClamp();
             gotShield = true;

@@ -39,7 +39,7 @@ public class ScoreManager : MonoBehaviour
 
 		if (UIRubyScore != null)
 		{
-			UIRubyScore.text = "" + Stat.GetRubyScore();
+			UIRubyScore.text = "" + IStore.GetBalance("vc");
 		}
 
 		if (UIGamePlayScore != null)

@@ -56,7 +56,7 @@ public class StoreSprites : MonoBehaviour {
 		jIndex = jIndex % 13;
 	}
 	public void ChangeChar(int index){
-		jIndex = index;
+		cIndex = index;
 		cIndex = cIndex % 13;
 	}
 }

@@ -1,7 +1,8 @@
 // Stand-in for the LeanTween tween library: the calls the game's scripts make, written from those
 // callers. Each tween really moves its value, from where it is when the tween starts (after its
 // delay) to the target, frame by frame in scaled time, driven by a hidden kept runner object.
-// Curves are linear.
+// Curves are linear. As in the library, a paused tween keeps its slot until it is cancelled, and
+// once all 400 slots are taken a new tween does not run.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -13,7 +14,7 @@ public class LTDescr {
     internal Func<Action<float>> begin; // at the start: captures the start value, returns apply(k)
     internal float time, delay, passed;
     internal int loops = 1;            // < 0: forever
-    internal bool pingPong, dead;
+    internal bool pingPong, dead, paused;
     Action<float> apply;
     Action onComplete;
     Action<object> onCompleteObj;
@@ -32,6 +33,7 @@ public class LTDescr {
     // false once the tween is over
     internal bool Tick(float dt) {
         if (dead || (begin != null && go == null)) return false;
+        if (paused) return true;
         if (delay > 0) {
             delay -= dt;
             if (delay > 0) return true;
@@ -79,8 +81,13 @@ public static class LeanTween {
     static LTDescr Add(GameObject go, float time, Func<Action<float>> begin) {
         init();
         var d = new LTDescr { go = go, time = time, begin = begin };
-        tweens.Add(d);
+        Keep(d);
         return d;
+    }
+
+    static void Keep(LTDescr d) {
+        if (tweens.Count < 400) tweens.Add(d);
+        else StandIn.Print("LeanTween: out of tween slots");
     }
 
     static LTDescr Float(GameObject go, float time, Func<float> get, Action<float> set, float to) =>
@@ -138,12 +145,18 @@ public static class LeanTween {
     public static LTDescr delayedCall(float time, Action call) {
         init();
         var d = new LTDescr { time = time }.setOnComplete(call);
-        tweens.Add(d);
+        Keep(d);
         return d;
     }
 
-    // drops the object's running tweens
+    // stops the object's tweens where they are
     public static void pause(GameObject go) {
+        foreach (var t in tweens)
+            if (object.ReferenceEquals(t.go, go)) t.paused = true;
+    }
+
+    // drops the object's tweens
+    public static void cancel(GameObject go) {
         foreach (var t in tweens)
             if (object.ReferenceEquals(t.go, go)) t.dead = true;
     }

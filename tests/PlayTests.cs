@@ -44,6 +44,12 @@ public class PlayTests : HostTest
 		Assert.InRange(x, 1.4f, 1.5f);
 		Run("move 5");
 		Assert.Equal(x, PlayerMovement.Instance.transform.localPosition.x);
+		// quick taps cut short each lift, and a hold after them still lifts by 0.6
+		for (int i = 0; i < 210; i++) Run("up 0", "frames 3", "down 0", "frames 3");
+		Run("up 0", "frames 40");
+		float y = PlayerMovement.Instance.transform.localPosition.y;
+		Run("down 0", "frames 40");
+		Assert.Equal(y + 0.6f, PlayerMovement.Instance.transform.localPosition.y, 2);
 	}
 
 	[Fact]
