@@ -66,7 +66,7 @@ public class Manager : MonoBehaviour {
     public static event OnPlayerDead onPlayerDead;
 
     public delegate void OnPlayerRevive();
-    public static new string currentLevel = "Circle";
+    public static string currentLevel = "Circle";
 
     public static string lastPlayedLevel = "Circle";
 

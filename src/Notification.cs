@@ -109,7 +109,7 @@ public class Notification : MonoBehaviour
     {
         StartCoroutine(ShowingProgressBar((isShown) =>
         {
-            isShowing(isShown ? true : false);
+            isShowing(isShown);
         }));
     }
 
@@ -415,7 +415,7 @@ public class Notification : MonoBehaviour
     {
         StartCoroutine(ClosingPopUp((isClosed) =>
         {
-            done(isClosed ? true : false);
+            done(isClosed);
         }));
     }
 

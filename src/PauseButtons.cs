@@ -12,13 +12,13 @@ public class PauseButtons : MonoBehaviour {
         bool soundOn = true;
         bool musicOn = true;
         if (PlayerPrefs.HasKey("isSound")) {
-            soundOn = PlayerPrefs.GetInt("isSound") == 0 ? false : true;
+            soundOn = PlayerPrefs.GetInt("isSound") != 0;
         } else {
             PlayerPrefs.SetInt("isSound", 1);
         }
 
         if (PlayerPrefs.HasKey("isMusic")) {
-            musicOn = PlayerPrefs.GetInt("isMusic") == 0 ? false : true;
+            musicOn = PlayerPrefs.GetInt("isMusic") != 0;
         } else {
             PlayerPrefs.SetInt("isMusic", 1);
         }

@@ -1,5 +1,4 @@
 #pragma warning disable
-#pragma warning disable
 using UnityEngine;
 using Soomla.Store;
 

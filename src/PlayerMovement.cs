@@ -267,7 +267,7 @@ public class PlayerMovement : MonoBehaviour
         {
             bulletTimer = 0;
 
-            var bulletRef = Instantiate(bullet, bullet.transform.parent) as GameObject;
+            var bulletRef = Instantiate(bullet, bullet.transform.parent);
             bulletRef.SetActive(true);
             bulletRef.transform.position = transform.position;
             bulletRef.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 14);
@@ -405,7 +405,7 @@ public class PlayerMovement : MonoBehaviour
         if (col.CompareTag("Ammo"))
         {
             SoundManager.Instance.PlaySound(SoundManager.Instance.ammoCollect);
-            // Stays true until the player passes a score collider whose mode is value 0 or
+            // Stays true until the player passes a score collider whose mode is NORMAL or
             // HORIZONTAL.
             gotBullet = true;
                 CollectAnimation(col.gameObject);
@@ -440,7 +440,7 @@ public class PlayerMovement : MonoBehaviour
         if (col.CompareTag("ScoreCollider"))
         {
             // Every ScoreCollider must carry an Obstacle component, or these reads throw.
-            if ((int)col.GetComponent<Obstacle>().mode == 0 || col.GetComponent<Obstacle>().mode == DifficultyMode.HORIZONTAL)
+            if (col.GetComponent<Obstacle>().mode == DifficultyMode.NORMAL || col.GetComponent<Obstacle>().mode == DifficultyMode.HORIZONTAL)
                 gotBullet = false;
 
             Manager.ScoreIncreaseEvent();

@@ -26,7 +26,7 @@ public class PlayerTrail : MonoBehaviour {
 		playerRotations = new List<Quaternion>();
 		trailObjects = new Transform[trailCount];
 		for(int i=0;i<trailCount;i++) {
-			GameObject copy = (GameObject)Instantiate(trailPrefab);
+			GameObject copy = Instantiate(trailPrefab);
 			copy.GetComponent<SpriteRenderer>().sprite = PlayerMovement.Instance.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite;
 			copy.SetActive(false);
 			trailObjects[i] =copy.transform;

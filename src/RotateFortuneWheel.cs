@@ -14,7 +14,7 @@ public class RotateFortuneWheel : MonoBehaviour {
 	void RandomRotate() {
 		// A negative torque always spins the wheel the same way. The wheel then schedules its next
 		// spin 8 to 12 seconds later.
-		rb2d.AddTorque (-(float)UnityEngine.Random.Range (15, 25), ForceMode2D.Impulse);
+		rb2d.AddTorque (-UnityEngine.Random.Range (15, 25), ForceMode2D.Impulse);
 		Invoke ("RandomRotate", UnityEngine.Random.Range (8.0f, 12.0f));
 	}
 }

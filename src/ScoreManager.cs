@@ -124,7 +124,7 @@ public void ScoreIncreased()
     score++;
     // Gives the fraction of the high score reached, capped at 1. With a high score of 0 the
     // division yields infinity, which is clamped to 1.
-    float value = Mathf.Clamp01((float)score / (float)Stat.GetHighScore());
+    float value = Mathf.Clamp01((float)score / Stat.GetHighScore());
 
     // Steps percentProgress through 25%, 50% and 75%. With the start value 1 and the cap at 4, it
     // advances at most three times per component.

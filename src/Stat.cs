@@ -141,9 +141,9 @@ public class Stat : MonoBehaviour
             int avgNum = PlayerPrefs.GetInt(TOTAL_SCORE)/PlayerPrefs.GetInt(GAME_PLAYED);
             return avgNum.ToString();
         }
-        catch (DivideByZeroException e)
+        catch (DivideByZeroException)
         {
-            return 0 + string.Empty;
+            return "0";
         }
     }
     public static string GetTimeSpent()
