@@ -32,7 +32,7 @@ public class Manager : MonoBehaviour {
     public static int currentBaseIndex;
     public static bool fbScoreShare;
     public static bool takeRevival;
-    public static bool didShowHousAd;
+    public static bool didShowHouseAd;
     public static int currCharacter;
     public static bool IS_IN_REVIVAL;
     [HideInInspector]
@@ -79,7 +79,7 @@ public class Manager : MonoBehaviour {
 
     // Use this for initialization
     void Start() {
-        didShowHousAd = true;
+        didShowHouseAd = true;
         Time.timeScale = 1f;
         LeanTween.init();
         gameStarted = false;

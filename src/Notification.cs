@@ -328,7 +328,7 @@ public class Notification : MonoBehaviour
                 UIFacebook.SetActive(false);
 
                 UIPAUSEImage.transform.localScale = PV.VECTOR_1;
-                ShowingPopUP();
+                ShowPopUpAtOnce();
                 break;
             case TYPE.FACEBOOK:
                 buttons[0].SetActive(false);
@@ -544,7 +544,7 @@ public class Notification : MonoBehaviour
 
     #region Animations
 
-    private void ShowingPopUP()
+    private void ShowPopUpAtOnce()
     {
         canvas.SetActive(true);
         bg.color = StoreSprites.Instance.GetBGColor();

@@ -66,15 +66,15 @@ public class PurchaseAnim : MonoBehaviour {
         }
         // The count takes at most about 25 steps. For 100 the step is 4, giving 25 ticks. Amounts
         // of 25 or less go up by 1.
-        int amountToGive = amount > 25 ? amount / 25 : 1;
-        int index = amountToGive;
+        int step = amount > 25 ? amount / 25 : 1;
+        int index = step;
         while (index <= amount) {
-            lastBalance += amountToGive;
+            lastBalance += step;
             if (shadow) {
                 shadow.text = "" + lastBalance;
             }
             yield return Wait.SP_04;
-            index += amountToGive;
+            index += step;
         }
         if (main) {
             main.gameObject.SetActive(true);
@@ -85,7 +85,7 @@ public class PurchaseAnim : MonoBehaviour {
         // Covers a remainder that does not divide evenly. For 110 with step 4, the loop stops at
         // 108 with index 112, and 110 - 112 + 4 = 2 is added.
         if (index > amount && shadow) {
-            shadow.text = "" + (lastBalance + (amount - index + amountToGive));
+            shadow.text = "" + (lastBalance + (amount - index + step));
         }
     }
 
@@ -100,8 +100,8 @@ public class PurchaseAnim : MonoBehaviour {
             yield break;
         }
 
-        int amountToGive = amount > 25 ? amount / 25 : 1;
-        int index = amountToGive;
+        int step = amount > 25 ? amount / 25 : 1;
+        int index = step;
 
         shadow.color = main.color;
         if (main) {
@@ -112,12 +112,12 @@ public class PurchaseAnim : MonoBehaviour {
         }
 
         while (index <= amount) {
-            lastBalance -= amountToGive;
+            lastBalance -= step;
             if (shadow) {
                 shadow.text = "" + lastBalance;
             }
             yield return Wait.SP_04;
-            index += amountToGive;
+            index += step;
         }
 
         if (main) {
@@ -127,7 +127,7 @@ public class PurchaseAnim : MonoBehaviour {
             shadow.gameObject.SetActive(false);
         }
         if (index > amount && shadow) {
-            shadow.text = "" + (lastBalance - (amount - index + amountToGive));
+            shadow.text = "" + (lastBalance - (amount - index + step));
         }
     }
 
@@ -136,15 +136,15 @@ public class PurchaseAnim : MonoBehaviour {
     /// the loop is skipped and the remainder is 0.
     /// </summary>
     IEnumerator Give(int amount) {
-        int amountToGive = amount > 25 ? amount / 25 : 1;
-        int index = amountToGive;
+        int step = amount > 25 ? amount / 25 : 1;
+        int index = step;
         while (index <= amount) {
-            IStore.Give("vc", amountToGive);
+            IStore.Give("vc", step);
             yield return Wait.SP_04;
-            index += amountToGive;
+            index += step;
         }
         if (index > amount) {
-            IStore.Give("vc", amount - index + amountToGive);
+            IStore.Give("vc", amount - index + step);
         }
     }
 
@@ -152,15 +152,15 @@ public class PurchaseAnim : MonoBehaviour {
     /// Takes the amount in steps, in the same way Give grants it.
     /// </summary>
     IEnumerator Take(int amount) {
-        int amountToGive = amount > 25 ? amount / 25 : 1;
-        int index = amountToGive;
+        int step = amount > 25 ? amount / 25 : 1;
+        int index = step;
         while (index <= amount) {
-            IStore.Take("vc", amountToGive);
+            IStore.Take("vc", step);
             yield return Wait.SP_04;
-            index += amountToGive;
+            index += step;
         }
         if (index > amount) {
-            IStore.Take("vc", amount - index + amountToGive);
+            IStore.Take("vc", amount - index + step);
         }
     }
 }

@@ -158,13 +158,13 @@ public class ScrollRectSnap : MonoBehaviour {
 	//Panel is no longer on drag.
 	public void EndDragging()
 	{
-		StartCoroutine (SetDragginToFalse ());
+		StartCoroutine (SetDraggingToFalse ());
 	}
 
 	/// <summary>
 	/// Keeps snapping off for 0.2 s after the drag ends so the scroll's own motion settles first.
 	/// </summary>
-	IEnumerator SetDragginToFalse()
+	IEnumerator SetDraggingToFalse()
 	{
 		yield return new WaitForSeconds (0.2f);
 		dragging = false;
